@@ -54,14 +54,16 @@ for (var frame = 1; frame <= 3; frame++)
 }
 
 string Flags(params string[] names) => string.Join(" ", names.Where(animator.GetBool));
+string[] moveFlags = { "Idle", "Walk", "fly", "hitTheGround" };
+string[] entryFlags = { "Walk", "Run", "fly", "IsRevive", "death" };
 foreach (var state in new[] { AnimStates.walk, AnimStates.fly, AnimStates.idle, AnimStates.fallToGround })
 {
     dragonAnimation.DragonAimation = state;
     dragonAnimation.ChnageAnimation();
-    Console.WriteLine($"{state}: flags [{Flags("Idle", "Walk", "fly", "hitTheGround")}], run sound {sounds.runSound.isPlaying}, walk sound {sounds.walkSound.isPlaying}");
+    Console.WriteLine($"{state}: flags [{Flags(moveFlags)}], run sound {sounds.runSound.isPlaying}, walk sound {sounds.walkSound.isPlaying}");
 }
 dragonAnimation.resetAllstates();
-Console.WriteLine($"resetAllstates: flags [{Flags("Idle", "Walk", "fly", "hitTheGround")}]");
+Console.WriteLine($"resetAllstates: flags [{Flags(moveFlags)}]");
 
 Constants.HorseIndex = 2;
 UserPrefs.Item3Jump = 10;
@@ -70,12 +72,12 @@ Console.WriteLine($"setBreathSpeed (HorseIndex 2, Item3Jump 10): speed {animator
 dragon.SendMessage("setDefaultSpeed");
 Console.WriteLine($"setDefaultSpeed: speed {animator.speed}");
 
-foreach (var flag in new[] { "Walk", "Run", "fly", "IsRevive", "death" })
+foreach (var flag in entryFlags)
     animator.SetBool(flag, true);
 new enemyAttack().OnStateEnter(animator, default, 0);
-Console.WriteLine($"after enemyAttack: flags [{Flags("Walk", "Run", "fly", "IsRevive", "death")}]");
+Console.WriteLine($"after enemyAttack: flags [{Flags(entryFlags)}]");
 new DeathUndo().OnStateEnter(animator, default, 0);
-Console.WriteLine($"after DeathUndo: flags [{Flags("Walk", "Run", "fly", "IsRevive", "death")}]");
+Console.WriteLine($"after DeathUndo: flags [{Flags(entryFlags)}]");
 
 foreach (var other in new[] { ground, new GameObject("fireball") })
 {
