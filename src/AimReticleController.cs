@@ -73,9 +73,9 @@ public class AimReticleController : MonoBehaviour
 				if (!isRendering)
 				{
 					isRendering = true;
-					aimTransform.GetComponentInChildren<MeshRenderer> ().enabled = false;
+					aimTransform.GetComponentInChildren<MeshRenderer> ().enabled = true;
 				}
-				aimTransform.GetComponentInChildren<MeshRenderer> ().enabled = false;
+				aimTransform.GetComponentInChildren<MeshRenderer> ().enabled = true;
 				// Lifts the marker distanceAboveGround above the hit point, measured on the
 				// dragon's local Y axis.
 				aimTransform.localPosition = new Vector3 (0f, dragon.InverseTransformPoint(hit.point).y + distanceAboveGround, Mathf.Clamp(oscillation, 10f, 100f));

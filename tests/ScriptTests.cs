@@ -63,13 +63,20 @@ public class ScriptTests
         marker.gameObject.SendMessage("LateUpdate");
         Assert.Equal(30f, marker.localPosition.z, 3);
         Assert.Equal(1f, marker.position.y, 3);
-        Assert.False(marker.GetComponentInChildren<MeshRenderer>().enabled);
+        var mesh = marker.GetComponentInChildren<MeshRenderer>();
+        Assert.True(mesh.enabled);
+
+        // Out of the ray's reach the mesh hides, and shows again once ground is hit.
+        dragon.position = new Vector3(0f, 300f, 0f);
+        marker.gameObject.SendMessage("LateUpdate");
+        Assert.False(mesh.enabled);
 
         dragon.position = new Vector3(0f, 7f, 0f);
         dragon.localEulerAngles = new Vector3(0f, 0f, 20f);
         marker.gameObject.SendMessage("LateUpdate");
         Assert.Equal(10f, marker.localPosition.z, 3);
         Assert.Equal(1f, marker.up.y, 3);
+        Assert.True(mesh.enabled);
     }
 
     [Fact]
