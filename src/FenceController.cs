@@ -8,7 +8,7 @@ public class FenceController : MonoBehaviour {
 		// The Rigidbody check means only the first non-ground hit adds one.
 		if(!collision.gameObject.CompareTag("ground") && !GetComponent<Rigidbody>())
 		{
-			rigidBody = this.gameObject.AddComponent<Rigidbody>() as Rigidbody;
+			rigidBody = this.gameObject.AddComponent<Rigidbody>();
 			rigidBody.mass = 0.0000001f;
 		}
 	}		
