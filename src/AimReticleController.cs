@@ -58,8 +58,7 @@ public class AimReticleController : MonoBehaviour
 
 	void MaintainHeight (float raycastLength)
 	{
-		float oscillation = 0f;
-		oscillation = dragon.position.y - referenceHeight;
+		float oscillation = dragon.position.y - referenceHeight;
 
 		// The forward distance follows how far the dragon has risen above its starting height,
 		// clamped to 10–100. A rise of 30 gives 30, and a rise of 2 gives 10.
