@@ -58,11 +58,11 @@ public class AimReticleController : MonoBehaviour
 
 	void MaintainHeight (float raycastLength)
 	{
-		float oscillation = dragon.position.y - referenceHeight;
+		float rise = dragon.position.y - referenceHeight;
 
 		// The forward distance follows how far the dragon has risen above its starting height,
 		// clamped to 10–100. A rise of 30 gives 30, and a rise of 2 gives 10.
-		aimTransform.localPosition = new Vector3 (0f, 0f, Mathf.Clamp(oscillation, 10f, 100f));
+		aimTransform.localPosition = new Vector3 (0f, 0f, Mathf.Clamp(rise, 10f, 100f));
 		RaycastHit hit;
 		bool didhit = Physics.Raycast (aimTransform.position, -aimTransform.up, out hit, raycastLength);
 		if (didhit)
@@ -77,7 +77,7 @@ public class AimReticleController : MonoBehaviour
 				aimTransform.GetComponentInChildren<MeshRenderer> ().enabled = true;
 				// Lifts the marker distanceAboveGround above the hit point, measured on the
 				// dragon's local Y axis.
-				aimTransform.localPosition = new Vector3 (0f, dragon.InverseTransformPoint(hit.point).y + distanceAboveGround, Mathf.Clamp(oscillation, 10f, 100f));
+				aimTransform.localPosition = new Vector3 (0f, dragon.InverseTransformPoint(hit.point).y + distanceAboveGround, Mathf.Clamp(rise, 10f, 100f));
 				// Cancels the dragon's pitch and roll so the marker stays level.
 				aimTransform.localEulerAngles = new Vector3 (-dragon.eulerAngles.x, 0f, -dragon.eulerAngles.z);
 			}
